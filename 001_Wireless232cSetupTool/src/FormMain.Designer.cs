@@ -12,6 +12,8 @@ namespace Wireless232c_SetupTool
         private System.Windows.Forms.ToolStripMenuItem ツールHToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 電波環境測定ToolStripMenuItem;
         private System.Windows.Forms.Panel p_SerialEnv;
+        private System.Windows.Forms.Button bt_Prev;
+        private System.Windows.Forms.Button bt_Next;
 
         /// <summary>
         /// 使用されているすべてのリソースをクリーンアップします。
@@ -39,6 +41,8 @@ namespace Wireless232c_SetupTool
             this.ヘルプHToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.バージョン情報AToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.p_SerialEnv = new System.Windows.Forms.Panel();
+            this.bt_Prev = new System.Windows.Forms.Button();
+            this.bt_Next = new System.Windows.Forms.Button();
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -91,11 +95,33 @@ namespace Wireless232c_SetupTool
             this.p_SerialEnv.Size = new System.Drawing.Size(700, 400);
             this.p_SerialEnv.TabIndex = 1;
             // 
+            // bt_Prev
+            // 
+            this.bt_Prev.Location = new System.Drawing.Point(522, 445);
+            this.bt_Prev.Name = "bt_Prev";
+            this.bt_Prev.Size = new System.Drawing.Size(97, 23);
+            this.bt_Prev.TabIndex = 2;
+            this.bt_Prev.Text = "戻る";
+            this.bt_Prev.UseVisualStyleBackColor = true;
+            this.bt_Prev.Click += new System.EventHandler(this.bt_Prev_Click);
+            // 
+            // bt_Next
+            // 
+            this.bt_Next.Location = new System.Drawing.Point(619, 445);
+            this.bt_Next.Name = "bt_Next";
+            this.bt_Next.Size = new System.Drawing.Size(97, 23);
+            this.bt_Next.TabIndex = 3;
+            this.bt_Next.Text = "次へ";
+            this.bt_Next.UseVisualStyleBackColor = true;
+            this.bt_Next.Click += new System.EventHandler(this.bt_Next_Click);
+            // 
             // FormMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(733, 450);
+            this.ClientSize = new System.Drawing.Size(733, 480);
+            this.Controls.Add(this.bt_Next);
+            this.Controls.Add(this.bt_Prev);
             this.Controls.Add(this.p_SerialEnv);
             this.Controls.Add(this.menuStrip1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;

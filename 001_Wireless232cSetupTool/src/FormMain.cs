@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using WaveEnvMeasure;
 
 
 

@@ -2,6 +2,7 @@ using Wireless232c_SetupTool;
 using System;
 using System.IO.Ports;
 using System.Management;
+using WaveEnvMeasure;
 
 namespace Wireless232c_SetupTool
 {

@@ -563,9 +563,7 @@ namespace WaveEnvMeasure
 
             this.m_Com.ReadFlash();
 
-            // This passes data_len, the inner length, to DirctSend, while the other UART callers
-            // pass total_len.
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)data_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
 
             if (this.CmdRecv2(0) == 1)
             {
