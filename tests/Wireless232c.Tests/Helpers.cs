@@ -70,7 +70,7 @@ namespace Wireless232c.Tests
 
         public static void Click(FormMain fm, string name)
         {
-            ((Button)fm.Controls.Find(name, true)[0]).PerformClick();
+            Find<Button>(fm, name).PerformClick();
         }
 
         public static void Menu(FormMain fm, string name)

@@ -110,7 +110,7 @@ namespace Wireless232c.Tests
             Assert.Equal(new[] { Def._SM001 + ":OK" }, dialogs);
             Assert.Equal("", m_Fm.fse.cb_bestchanel.Text);
             Assert.False(m_Fm.m_SerialInfoReadFlag_b);
-            Assert.False(File.Exists("ComPort.txt") && File.ReadAllText("ComPort.txt").Trim() != "");
+            Assert.Equal("", File.ReadAllText("ComPort.txt"));
         }
 
         [Fact]
