@@ -32,7 +32,6 @@ def calc_crc(data):
 
 class Module:
     def __init__(self, args):
-        self.type2 = args.kind == 0x5
         self.kind = args.kind
         self.energy = args.energy
         # The settings block in the layout that 0x30 writes: radio ID 0-3, power 7, channel in the
@@ -75,7 +74,7 @@ class Module:
                 return self.reply(req, inner), "2A 7D"
             if body[3] == 0x16:
                 ch = self.block[8] >> 4
-                energy = self.energy[ch] << 1 if self.type2 else self.energy[ch]
+                energy = self.energy[ch] << 1 if self.kind == 0x5 else self.energy[ch]
                 return self.reply(req, [energy & 0xFF]), "2A 16 ch=%d" % ch
         return None, None
 
