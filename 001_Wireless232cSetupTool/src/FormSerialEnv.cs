@@ -69,6 +69,7 @@ namespace Wireless232c_SetupTool
                 {
                     cb_bestchanel.Text = (m_RecvB0[8] >> 4).ToString();
                     m_Com.OpenPort(tb_ComName.Text, iBaud, parity);
+                    m_Trs.Trs_UartSend7D();
                     lb_Rssi.Text = m_Sub.Get_Rssi(m_Trs).ToString();
                     m_Com.ClosePort();
                     m_PortFile.CValueFileWrite(tb_ComName.Text);

@@ -70,10 +70,12 @@ namespace Wireless232c.Tests
             Assert.Contains(dialogs, d => d.Contains("Wireless232c_SetupTool") && d.Contains(version));
         }
 
-        [Fact]
-        public void ReadShowsChannelAndStrengthAndSavesThePort()
+        [Theory]
+        [InlineData("8")]
+        [InlineData("5")]
+        public void ReadShowsChannelAndStrengthAndSavesThePort(string kind)
         {
-            using (new Module("--channel 6 --energy 1,1,1,1,1,1,33,1,1,1,1,1,1,1,1,1"))
+            using (new Module("--kind " + kind + " --channel 6 --energy 1,1,1,1,1,1,33,1,1,1,1,1,1,1,1,1"))
             {
                 m_Fm = Ui.Start();
                 Assert.Equal("COM3", Ui.Find<TextBox>(m_Fm, "tb_ComName").Text);
