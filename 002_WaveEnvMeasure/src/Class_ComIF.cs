@@ -521,8 +521,7 @@ namespace WaveEnvMeasure
             // sent. Leftover parameter bytes from earlier commands stay in the struct and are not
             // transmitted.
             StructToByte(m_TmpBuf, sSendPacket, sSendPacket._Len);
-            DirctSend(m_TmpBuf, sSendPacket._Len);
-            return 1;
+            return DirctSend(m_TmpBuf, sSendPacket._Len);
         }
 
         public Int32 H001DevCmdSend(byte Cmd, byte SeqNo, byte[] DstID, byte[] SrcID)
@@ -544,8 +543,7 @@ namespace WaveEnvMeasure
             sSendPacket._ByteParam0 = 0;
             ReadFlash();
             StructToByte(m_TmpBuf, sSendPacket, sSendPacket._Len);
-            DirctSend(m_TmpBuf, sSendPacket._Len);
-            return 1;
+            return DirctSend(m_TmpBuf, sSendPacket._Len);
         }
 
         /// <summary>
@@ -629,7 +627,9 @@ namespace WaveEnvMeasure
 
             while (true == true)
             {
-                if (m_ComPort.BytesToRead == 0)
+                // States 2 and 3 check their own byte counts, so a header with no payload is
+                // delivered even when nothing more is waiting.
+                if ((m_ComPort.BytesToRead == 0) && (RecvSeq_uc < 2))
                 {
                     break;
                 }
@@ -665,14 +665,18 @@ namespace WaveEnvMeasure
                         {
                             int len = 11;
 
-                            // The check is strictly greater than 11, so at least 12 bytes must be
-                            // waiting before the rest of the 13-byte header is read.
-                            if (m_ComPort.BytesToRead > len)
+                            // The rest of the 13-byte header is read once its 11 bytes are
+                            // waiting; until then -1 is returned and the next call resumes here.
+                            if (m_ComPort.BytesToRead >= len)
                             {
 
                                 m_ComPort.Read(Header_cp, header_cnt, len);
                                 header_cnt += len;
                                 RecvSeq_uc++;
+                            }
+                            else
+                            {
+                                return Ret;
                             }
                             break;
                         }
@@ -692,7 +696,12 @@ namespace WaveEnvMeasure
                                 {
                                     Ret = Length_uc;
                                 }
-                                m_ComPort.Read(Data_cp, 0, Ret);
+                                // A frame with no payload has nothing more to read, and a read of
+                                // 0 bytes waits for input under Mono.
+                                if (Ret > 0)
+                                {
+                                    m_ComPort.Read(Data_cp, 0, Ret);
+                                }
 
                                 // Header bytes 9 to 12 are the source ID of the incoming frame.
                                 ID_cp[0] = Header_cp[9];
@@ -706,7 +715,8 @@ namespace WaveEnvMeasure
                                 return Ret;
                             }
                         }
-                        break;
+                        // The payload has not all arrived; the next call resumes here.
+                        return Ret;
                 }
             }
             return Ret;
@@ -734,8 +744,7 @@ namespace WaveEnvMeasure
             sSendPacket._ByteParam0 = para;
             ReadFlash();
             StructToByte(m_TmpBuf, sSendPacket, sSendPacket._Len);
-            DirctSend(m_TmpBuf, sSendPacket._Len);
-            return 1;
+            return DirctSend(m_TmpBuf, sSendPacket._Len);
         }
 
         /// <summary>

@@ -569,14 +569,17 @@ namespace WaveEnvMeasure
             {
                 byte len = (byte)this.m_Com.m_RecvBuf[2];
                 len -= 8;
+                len -= 2;//CRC
                 kind = (byte)(this.m_Com.m_RecvBuf[len + 1] >> 4);
                 kind &= 0x0F;
 
-                int privatelen = this.m_Com.m_RecvBuf[2] - 13;
-                privatelen = Math.Min(privatelen, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 13));
+                // The inner body follows the 8-byte outer header and the 13-byte inner header, and
+                // the outer CRC ends the frame.
+                int privatelen = this.m_Com.m_RecvBuf[2] - 8 - 13 - 2;
+                privatelen = Math.Min(privatelen, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 8 - 13));
                 for (int cnt = 0; cnt < privatelen; cnt++)
                 {
-                    Recv_cp[cnt] = this.m_Com.m_RecvBuf[cnt + 13];
+                    Recv_cp[cnt] = this.m_Com.m_RecvBuf[cnt + 8 + 13];
                 }
 
             }
@@ -756,8 +759,8 @@ namespace WaveEnvMeasure
             }
 
             // For type 1 the frame is the 13-byte header plus 23 settings bytes, 36 in all. For
-            // type 2 it is 13 plus 22, 35 in all. When m_H001_ZB24 is neither, no frame is built
-            // and iDataLen stays 0.
+            // type 2 it is 13 plus 22, 35 in all. When m_H001_ZB24 is neither, nothing is sent and
+            // the write fails.
             if (this.m_H001_ZB24 == 1)
             {
                 iDataLen = 36;
@@ -815,6 +818,10 @@ namespace WaveEnvMeasure
                     SendRemote_cp[cnt + 13] = Command2ABuf_cp[cnt];
                 }
 
+            }
+            else
+            {
+                return 0;//失敗
             }
 
             this.m_Com.ReadFlash();
@@ -931,6 +938,10 @@ namespace WaveEnvMeasure
 
                 MakeUartPacket2A(SendBuffer, iDataLen, out total_len);
 
+            }
+            else
+            {
+                return 0;//失敗
             }
 
             this.m_Com.ReadFlash();

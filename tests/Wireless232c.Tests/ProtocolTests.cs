@@ -1,7 +1,10 @@
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using WaveEnvMeasure;
 using Wireless232c_SetupTool;
 using Xunit;
@@ -50,20 +53,49 @@ namespace Wireless232c.Tests
         }
 
         [Fact]
-        public void UartSend7DIsAnsweredWithoutAResend()
+        public void UartSend7DIsAnsweredWithoutAResendAndReadsTheInnerReply()
         {
-            using (Module module = new Module())
+            using (Module module = new Module("--kind A"))
             {
                 Class_ComIF com = new Class_ComIF();
                 byte kind = 0;
+                byte[] body = new byte[64];
                 Assert.Equal(0, com.OpenPort("COM3", 38400, Parity.None));
 
                 // A resend first waits out RecvJob's 300 ms and CmdRecv2's 200 ms.
                 Stopwatch sw = Stopwatch.StartNew();
-                Assert.Equal(1, new Transmit(com).Trs_UartSend7D(new byte[64], ref kind));
+                Assert.Equal(1, new Transmit(com).Trs_UartSend7D(body, ref kind));
                 Assert.InRange(sw.ElapsedMilliseconds, 0, 1000);
                 com.ClosePort();
                 Assert.Equal(new[] { "2A 7D" }, module.Log);
+
+                // The inner body's first byte carries the kind; its 7 bytes are all that is copied.
+                Assert.Equal(0xA, kind);
+                Assert.Equal(0xA0, body[0]);
+                Assert.Equal(new byte[57], body.Skip(7));
+            }
+        }
+
+        [Fact]
+        public void ReciveFromDeliversAHeaderOnlyFrameAndReturnsOnAPartOne()
+        {
+            // Each byte the test sends is answered with the next piece: a whole frame with no
+            // payload from 01-02-03-04, then the first 5 bytes of another.
+            using (new Module("-c \"import os,pty,tty; m,s=pty.openpty(); tty.setraw(s); os.symlink(os.ttyname(s),'COM3'); os.read(m,1); os.write(m,bytes.fromhex('0f5a0d7d00ffffffff01020304')); os.read(m,1); os.write(m,bytes.fromhex('0f5a0e7d00')); os.read(m,1)\""))
+            {
+                Class_ComIF com = new Class_ComIF();
+                byte[] id = new byte[4];
+                Assert.Equal(0, com.OpenPort("COM3", 38400, Parity.None));
+                foreach (short expected in new short[] { 0, -1 })
+                {
+                    com.DirctSend(new byte[1], 1);
+                    Thread.Sleep(500);
+                    Task<short> recv = Task.Run(() => com.ComIF_ReciveFrom(id, new byte[16], 16));
+                    Assert.True(recv.Wait(2000));
+                    Assert.Equal(expected, recv.Result);
+                }
+                com.ClosePort();
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, id);
             }
         }
     }
