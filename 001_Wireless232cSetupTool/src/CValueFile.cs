@@ -100,10 +100,13 @@ namespace Wireless232c_SetupTool
         {
             int iStatusCd = 0;
             StreamWriter objStreamWriter1 = null;
+            // The lock holds from the open to the close, so writes through the same object do not
+            // meet on the file.
+            lock (m_SyncObj)
             try
             {
                 // Write never creates the file. Return codes are -1 for a missing file, -2 for a
-                // failed WriteLine, -3 for a failed open, and 0 otherwise.
+                // failed WriteLine or closing flush, -3 for a failed open, and 0 otherwise.
                 if (!File.Exists(m_FileName))
                     iStatusCd = -1;
                 else
@@ -112,7 +115,7 @@ namespace Wireless232c_SetupTool
                     objStreamWriter1 = new StreamWriter(m_FileName, false, System.Text.Encoding.GetEncoding("Shift_JIS"));	// 書き込みOpen
 
 
-                    // m_SyncObj is per instance, so this lock orders writes only through the same
+                    // m_SyncObj is per instance, so the locks order writes only through the same
                     // CValueFile object.
                     lock (m_SyncObj)
                     {
@@ -142,6 +145,7 @@ namespace Wireless232c_SetupTool
                     }
                     catch
                     {
+                        iStatusCd = -2;
                     }
                     try
                     {

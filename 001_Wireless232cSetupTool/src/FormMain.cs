@@ -155,6 +155,9 @@ namespace Wireless232c_SetupTool
                 // exits.
                 using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(psi))
                 {
+                    // The error output is drained in the background, so a full pipe cannot stop the
+                    // program before it closes its standard output.
+                    p.BeginErrorReadLine();
                     //標準出力を読み取り、表示する
                     ChList = p.StandardOutput.ReadToEnd();
                     //プロセス終了まで待機する
