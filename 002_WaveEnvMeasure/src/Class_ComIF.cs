@@ -559,7 +559,7 @@ namespace WaveEnvMeasure
                 byte j;
                 byte buf_uc;
                 byte crc_uc;
-                buf_uc = (byte)buf_cp[i];
+                buf_uc = buf_cp[i];
                 for (j = 0; j < 8; j++)
                 {
                     crc_uc = (byte)crc_us;

@@ -57,7 +57,7 @@ namespace WaveEnvMeasure
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, int iBaud, Parity parity, byte[] recvB9_cp, byte[] recv7D_cp)
         {
             bool bRtn = false;
-            byte rfID_cp = (byte)0;
+            byte rfID_cp = 0;
           
             if (com.OpenPort(strPort, iBaud, parity) == 0)
             {

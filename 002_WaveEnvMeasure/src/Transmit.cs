@@ -369,7 +369,7 @@ namespace WaveEnvMeasure
             SendRemote_cp[12] = 0xFF;
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             // RetryNone is 1 here, so the first timeout fails the query without a resend.
             if (this.CmdRecv2(1) == 1)
@@ -377,7 +377,7 @@ namespace WaveEnvMeasure
                 // The kind is the high nibble of the byte at index RecvBuf[2] - 7. For example,
                 // with RecvBuf[2] = 20, len becomes 12 and byte 13 is read. len is a byte, so a
                 // length below 8 wraps around.
-                byte len = (byte)this.m_Com.m_RecvBuf[2];
+                byte len = this.m_Com.m_RecvBuf[2];
                 len -= 8;
                 byte kind = (byte)(this.m_Com.m_RecvBuf[len + 1] >> 4);
                 kind &= 0x0F;
@@ -435,11 +435,11 @@ namespace WaveEnvMeasure
             SendRemote_cp[12] = 0xFF;
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             if (this.CmdRecv2(0) == 1)
             {
-                byte len = (byte)this.m_Com.m_RecvBuf[2];
+                byte len = this.m_Com.m_RecvBuf[2];
                 len -= 8;
                 kind = (byte)(this.m_Com.m_RecvBuf[len + 1] >> 4);
                 kind &= 0x0F;
@@ -498,11 +498,11 @@ namespace WaveEnvMeasure
 
             this.m_Com.ReadFlash();
 
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             if (this.CmdRecv2(1) == 1)
             {
-                byte len = (byte)this.m_Com.m_RecvBuf[2];
+                byte len = this.m_Com.m_RecvBuf[2];
                 len -= 8;
                 // The outer frame adds its own CRC, so two more bytes are dropped. With RecvBuf[2]
                 // = 30, len becomes 20 and byte 21 is read.
@@ -563,11 +563,11 @@ namespace WaveEnvMeasure
 
             this.m_Com.ReadFlash();
 
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             if (this.CmdRecv2(0) == 1)
             {
-                byte len = (byte)this.m_Com.m_RecvBuf[2];
+                byte len = this.m_Com.m_RecvBuf[2];
                 len -= 8;
                 len -= 2;//CRC
                 kind = (byte)(this.m_Com.m_RecvBuf[len + 1] >> 4);
@@ -617,7 +617,7 @@ namespace WaveEnvMeasure
             SendRemote_cp[13] = 0x00;
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             if (this.CmdRecv2(0) == 1)
             {
@@ -683,7 +683,7 @@ namespace WaveEnvMeasure
 
             this.m_Com.ReadFlash();
             // With a 14-byte inner frame, total_len is 24.
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             if (this.CmdRecv2(1) == 1)
             {
@@ -779,11 +779,11 @@ namespace WaveEnvMeasure
                 SendRemote_cp[11] = 0xFF;
                 SendRemote_cp[12] = 0xFF;
 
-                Command2ABuf_cp[0] = (3);
+                Command2ABuf_cp[0] = 3;
                 // This byte is the plain sum of Rot, Bps and WL, wrapped to a byte. For example,
                 // Rot 0 in CsMode 1 with wireless 2 gives 33 + 4 = 37.
                 Command2ABuf_cp[1] = (byte)(Rot_uc + Bps_uc + WL);
-                Command2ABuf_cp[2] = (7);
+                Command2ABuf_cp[2] = 7;
                 Command2ABuf_cp[3] = step_uc;
 
                 for (int cnt = 0; cnt < 23; cnt++)
@@ -811,7 +811,7 @@ namespace WaveEnvMeasure
 
                 // Type 2 has no Bps or step field. Only Rot + WL and the constant 7 are rebuilt.
                 Command2ABuf_cp[0] = (byte)(Rot_uc + WL);
-                Command2ABuf_cp[1] = (7);
+                Command2ABuf_cp[1] = 7;
 
                 for (int cnt = 0; cnt < 22; cnt++)
                 {
@@ -825,7 +825,7 @@ namespace WaveEnvMeasure
             }
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             if (this.CmdRecv2(0) != 1)
             {
@@ -898,9 +898,9 @@ namespace WaveEnvMeasure
                 SendBuffer[11] = 0xFF;
                 SendBuffer[12] = 0xFF;
 
-                Command2ABuf_cp[0] = (byte)2;
+                Command2ABuf_cp[0] = 2;
                 Command2ABuf_cp[1] = (byte)(Rot_uc + Bps_uc + WL);
-                Command2ABuf_cp[2] = (byte)7;
+                Command2ABuf_cp[2] = 7;
                 Command2ABuf_cp[3] = step_uc;
 
                 for (int cnt = 0; cnt < 23; cnt++)
@@ -929,7 +929,7 @@ namespace WaveEnvMeasure
                 SendBuffer[12] = 0xFF;
 
                 Command2ABuf_cp[0] = (byte)(Rot_uc + WL);
-                Command2ABuf_cp[1] = (byte)7;
+                Command2ABuf_cp[1] = 7;
 
                 for (int cnt = 0; cnt < 22; cnt++)
                 {
@@ -945,7 +945,7 @@ namespace WaveEnvMeasure
             }
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             // With the default RetryNone of 0, up to four resends are made on timeout.
             if (this.CmdRecv2() == 1)
@@ -991,7 +991,7 @@ namespace WaveEnvMeasure
             this.SendRemote_cp[13] = 0x01;
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             while (true)
             {
@@ -1038,7 +1038,7 @@ namespace WaveEnvMeasure
                 if (++cnt != 3)
                 {
                     System.Threading.Thread.Sleep(200);
-                    this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+                    this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
                 }
             }
@@ -1070,7 +1070,7 @@ namespace WaveEnvMeasure
             SendRemote_cp[12] = 0xFF;
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)iDataLen);
+            this.m_Com.DirctSend(this.SendRemote_cp, iDataLen);
 
             if (this.CmdRecv2(0) == 1)
             {
@@ -1101,14 +1101,14 @@ namespace WaveEnvMeasure
             {
                 this.SendRemote_cp[i] = 0;
             }
-            SendRemote_cp[0] = (byte)0x55;
-            SendRemote_cp[1] = (byte)0xAA;
+            SendRemote_cp[0] = 0x55;
+            SendRemote_cp[1] = 0xAA;
             // The length is written little-endian over bytes 2 and 3. Frames longer than 255 bytes
             // also set byte 3.
-            SendRemote_cp[2] = (byte)((UInt16)sendlen & 0xFF);
-            SendRemote_cp[3] = (byte)(((UInt16)sendlen >> 8) & 0xFF);
-            SendRemote_cp[4] = (byte)0x2A;
-            SendRemote_cp[5] = (byte)0x70;
+            SendRemote_cp[2] = (byte)(sendlen & 0xFF);
+            SendRemote_cp[3] = (byte)((sendlen >> 8) & 0xFF);
+            SendRemote_cp[4] = 0x2A;
+            SendRemote_cp[5] = 0x70;
             // TxNo is a wrapping byte counter used by every 0x55 0xAA frame, separate from
             // m_RemotSeq_uc.
             SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;
@@ -1152,7 +1152,7 @@ namespace WaveEnvMeasure
             MakeUartPacket2A(SendBuffer, iDataLen, out total_len);
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             if (this.CmdRecv2(1) == 1)
             {
@@ -1202,7 +1202,7 @@ namespace WaveEnvMeasure
             MakeUartPacket2A(SendBuffer, iDataLen, out total_len);
 
             this.m_Com.ReadFlash();
-            this.m_Com.DirctSend(this.SendRemote_cp, (byte)total_len);
+            this.m_Com.DirctSend(this.SendRemote_cp, total_len);
 
             if (this.CmdRecv2(1) == 1)
             {
@@ -1236,12 +1236,12 @@ namespace WaveEnvMeasure
                 {
                     this.SendRemote_cp[i] = 0;
                 }
-                this.SendRemote_cp[0] = (byte)0x55;
-                this.SendRemote_cp[1] = (byte)0xAA;
-                this.SendRemote_cp[2] = (byte)((UInt16)iDataLen & 0xFF);
-                this.SendRemote_cp[3] = (byte)(((UInt16)iDataLen >> 8) & 0xFF);
-                this.SendRemote_cp[4] = (byte)0xB9;
-                this.SendRemote_cp[5] = (byte)0x70;
+                this.SendRemote_cp[0] = 0x55;
+                this.SendRemote_cp[1] = 0xAA;
+                this.SendRemote_cp[2] = (byte)(iDataLen & 0xFF);
+                this.SendRemote_cp[3] = (byte)((iDataLen >> 8) & 0xFF);
+                this.SendRemote_cp[4] = 0xB9;
+                this.SendRemote_cp[5] = 0x70;
                 this.SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;                     //TxNo
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
                 // The CRC covers the 8 header bytes and lands at 8 and 9, right after them.
@@ -1300,8 +1300,8 @@ namespace WaveEnvMeasure
 
                 SendRemote_cp[0] = 0x55;
                 SendRemote_cp[1] = 0xAA;
-                SendRemote_cp[2] = (byte)((UInt16)iDataLen & 0xFF);
-                SendRemote_cp[3] = (byte)(((UInt16)iDataLen >> 8) & 0xFF);
+                SendRemote_cp[2] = (byte)(iDataLen & 0xFF);
+                SendRemote_cp[3] = (byte)((iDataLen >> 8) & 0xFF);
                 SendRemote_cp[4] = 0x30;
                 SendRemote_cp[5] = 0x70;
                 SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;                     //TxNo
@@ -1311,15 +1311,15 @@ namespace WaveEnvMeasure
                 {
                     SendRemote_cp[8 + i] = DstID_cp[i];
                 }
-                SendRemote_cp[0x0F] = (byte)power_uc;
+                SendRemote_cp[0x0F] = power_uc;
                 // The channel goes in the upper nibble, so only values 0 to 15 keep all their
                 // bits.
                 SendRemote_cp[0x10] = (byte)(ch_uc << 4);
 
                 //UART
-                SendRemote_cp[0x30] = (byte)baudrate_uc;
-                SendRemote_cp[0x31] = (byte)parity_uc;
-                SendRemote_cp[0x32] = (byte)flow_uc;
+                SendRemote_cp[0x30] = baudrate_uc;
+                SendRemote_cp[0x31] = parity_uc;
+                SendRemote_cp[0x32] = flow_uc;
 
 
 
@@ -1367,8 +1367,8 @@ namespace WaveEnvMeasure
 
                 SendRemote_cp[0] = 0x55;
                 SendRemote_cp[1] = 0xAA;
-                SendRemote_cp[2] = (byte)((UInt16)iDataLen & 0xFF);
-                SendRemote_cp[3] = (byte)(((UInt16)iDataLen >> 8) & 0xFF);
+                SendRemote_cp[2] = (byte)(iDataLen & 0xFF);
+                SendRemote_cp[3] = (byte)((iDataLen >> 8) & 0xFF);
                 SendRemote_cp[4] = 0x32;
                 SendRemote_cp[5] = 0x70;
                 SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;                     //TxNo
@@ -1378,7 +1378,7 @@ namespace WaveEnvMeasure
                 {
                     SendRemote_cp[8 + i] = SrcID_cp[i];
                 }
-                SendRemote_cp[13] = (byte)0x80;
+                SendRemote_cp[13] = 0x80;
                 //受信側
                 for (int i = 0; i < 4; i++)
                 {
@@ -1425,12 +1425,12 @@ namespace WaveEnvMeasure
                 {
                     this.SendRemote_cp[i] = 0;
                 }
-                this.SendRemote_cp[0] = (byte)0x55;
-                this.SendRemote_cp[1] = (byte)0xAA;
-                this.SendRemote_cp[2] = (byte)((UInt16)iDataLen & 0xFF);
-                this.SendRemote_cp[3] = (byte)(((UInt16)iDataLen >> 8) & 0xFF);
-                this.SendRemote_cp[4] = (byte)0xB0;
-                this.SendRemote_cp[5] = (byte)0x70;
+                this.SendRemote_cp[0] = 0x55;
+                this.SendRemote_cp[1] = 0xAA;
+                this.SendRemote_cp[2] = (byte)(iDataLen & 0xFF);
+                this.SendRemote_cp[3] = (byte)((iDataLen >> 8) & 0xFF);
+                this.SendRemote_cp[4] = 0xB0;
+                this.SendRemote_cp[5] = 0x70;
                 this.SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;                     //TxNo
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
 
@@ -1483,12 +1483,12 @@ namespace WaveEnvMeasure
                 {
                     this.SendRemote_cp[i] = 0;
                 }
-                this.SendRemote_cp[0] = (byte)0x55;
-                this.SendRemote_cp[1] = (byte)0xAA;
-                this.SendRemote_cp[2] = (byte)((UInt16)iDataLen & 0xFF);
-                this.SendRemote_cp[3] = (byte)(((UInt16)iDataLen >> 8) & 0xFF);
-                this.SendRemote_cp[4] = (byte)0xB2;
-                this.SendRemote_cp[5] = (byte)0x70;
+                this.SendRemote_cp[0] = 0x55;
+                this.SendRemote_cp[1] = 0xAA;
+                this.SendRemote_cp[2] = (byte)(iDataLen & 0xFF);
+                this.SendRemote_cp[3] = (byte)((iDataLen >> 8) & 0xFF);
+                this.SendRemote_cp[4] = 0xB2;
+                this.SendRemote_cp[5] = 0x70;
                 this.SendRemote_cp[6] = this.TrsScan_st.TxNo_uc++;                     //TxNo
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
 
