@@ -289,7 +289,7 @@ namespace WaveEnvMeasure
                 }
             }
 
-            for (int i = 0; i < 2048; i++)
+            for (int i = 0; i < m_RecvBuf.Length; i++)
             {
                 m_RecvBuf[i] = 0;
             }

@@ -1095,9 +1095,8 @@ namespace WaveEnvMeasure
         {
             int sendlen = len + 8 + 2;
             int i;
-            // The clear runs over all 256 bytes, which matches the 0x100 size of SendRemote_cp.
-            // Bytes past the frame are therefore zero.
-            for (i = 0; i < 256; i++)
+            // The clear runs over all of SendRemote_cp, so bytes past the frame are zero.
+            for (i = 0; i < this.SendRemote_cp.Length; i++)
             {
                 this.SendRemote_cp[i] = 0;
             }
@@ -1232,7 +1231,7 @@ namespace WaveEnvMeasure
             try
             {
 
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < this.SendRemote_cp.Length; i++)
                 {
                     this.SendRemote_cp[i] = 0;
                 }
@@ -1246,8 +1245,8 @@ namespace WaveEnvMeasure
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
                 // The CRC covers the 8 header bytes and lands at 8 and 9, right after them.
                 ushort crc = m_Com.calc_crc(this.SendRemote_cp, (ushort)(iDataLen - 2));
-                this.SendRemote_cp[8] = (byte)(crc & 0xFF);
-                this.SendRemote_cp[9] = (byte)((crc >> 8) & 0xFF);
+                this.SendRemote_cp[iDataLen - 2] = (byte)(crc & 0xFF);
+                this.SendRemote_cp[iDataLen - 1] = (byte)((crc >> 8) & 0xFF);
 
                 this.m_Com.ReadFlash();
 
@@ -1293,7 +1292,7 @@ namespace WaveEnvMeasure
 
             try
             {
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < this.SendRemote_cp.Length; i++)
                 {
                     this.SendRemote_cp[i] = 0;
                 }
@@ -1360,7 +1359,7 @@ namespace WaveEnvMeasure
 
             try
             {
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < this.SendRemote_cp.Length; i++)
                 {
                     this.SendRemote_cp[i] = 0;
                 }
@@ -1413,7 +1412,7 @@ namespace WaveEnvMeasure
 
         /// <summary>
         /// This is a 16-byte request whose body bytes 8 to 13 stay zero. Its CRC goes at 14 and 15,
-        /// which is iDataLen - 2, so changing iDataLen means moving those stores.
+        /// the last two of its iDataLen bytes.
         /// </summary>
         public int CmdB0_UartSend(byte[] recv_cp)
         {
@@ -1421,7 +1420,7 @@ namespace WaveEnvMeasure
 
             try
             {
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < this.SendRemote_cp.Length; i++)
                 {
                     this.SendRemote_cp[i] = 0;
                 }
@@ -1435,8 +1434,8 @@ namespace WaveEnvMeasure
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
 
                 ushort crc = m_Com.calc_crc(this.SendRemote_cp, (ushort)(iDataLen - 2));
-                this.SendRemote_cp[14] = (byte)(crc & 0xFF);
-                this.SendRemote_cp[15] = (byte)((crc >> 8) & 0xFF);
+                this.SendRemote_cp[iDataLen - 2] = (byte)(crc & 0xFF);
+                this.SendRemote_cp[iDataLen - 1] = (byte)((crc >> 8) & 0xFF);
 
                 this.m_Com.ReadFlash();
 
@@ -1479,7 +1478,7 @@ namespace WaveEnvMeasure
 
             try
             {
-                for (int i = 0; i < 256; i++)
+                for (int i = 0; i < this.SendRemote_cp.Length; i++)
                 {
                     this.SendRemote_cp[i] = 0;
                 }
@@ -1493,8 +1492,8 @@ namespace WaveEnvMeasure
                 this.SendRemote_cp[7] = (byte)(this.SendRemote_cp[0] + this.SendRemote_cp[1] + this.SendRemote_cp[2] + this.SendRemote_cp[3] + this.SendRemote_cp[4] + this.SendRemote_cp[5] + this.SendRemote_cp[6]);
 
                 ushort crc = m_Com.calc_crc(this.SendRemote_cp, (ushort)(iDataLen - 2));
-                this.SendRemote_cp[14] = (byte)(crc & 0xFF);
-                this.SendRemote_cp[15] = (byte)((crc >> 8) & 0xFF);
+                this.SendRemote_cp[iDataLen - 2] = (byte)(crc & 0xFF);
+                this.SendRemote_cp[iDataLen - 1] = (byte)((crc >> 8) & 0xFF);
 
                 this.m_Com.ReadFlash();
 
