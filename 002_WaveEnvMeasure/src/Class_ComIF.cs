@@ -280,7 +280,7 @@ namespace WaveEnvMeasure
                             len = ReadBuf.Length;
                         }
 
-                        m_ComPort.Read(ReadBuf, 0, ReadBuf.Length);
+                        m_ComPort.Read(ReadBuf, 0, len);
                     }
                     while (m_ComPort.BytesToRead != 0);
                 }
@@ -471,11 +471,10 @@ namespace WaveEnvMeasure
 
                     case 2:
                         {
-                            int len = Len;
-                            if (m_ComPort.BytesToRead >= len)
+                            if (m_ComPort.BytesToRead >= Len)
                             {
-                                m_ComPort.Read(m_RecvBuf, m_recv_len, len);
-                                m_recv_len += len;
+                                m_ComPort.Read(m_RecvBuf, m_recv_len, Len);
+                                m_recv_len += Len;
 
                                 ByteToStruct(ref sRecvPacket, m_RecvBuf, m_RecvBuf.Length);
                                 sta = 0;
@@ -578,7 +577,6 @@ namespace WaveEnvMeasure
 
         public void FileLog(byte[] _SendData, int _length, string str)
         {
-            string SendData = ASCIIEncoding.ASCII.GetString(_SendData);
             byte[] tmp = new byte[_length];
             for (int i = 0; i < _length; i++)
             {
@@ -625,7 +623,7 @@ namespace WaveEnvMeasure
                 return Ret;
             }
 
-            while (true == true)
+            while (true)
             {
                 // States 2 and 3 check their own byte counts, so a header with no payload is
                 // delivered even when nothing more is waiting.
@@ -782,7 +780,7 @@ namespace WaveEnvMeasure
                 {
                     Marshal.Copy(buffer, 0, handle.AddrOfPinnedObject(), copy_byte_Len);
                     st_obj = (MY_TYPE)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(MY_TYPE));
-                    return (MY_TYPE)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(MY_TYPE));
+                    return st_obj;
                 }
                 catch (Exception)
                 {

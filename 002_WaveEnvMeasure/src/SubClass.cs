@@ -22,7 +22,6 @@ namespace WaveEnvMeasure
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, int iBaud, Parity parity)
         {
             bool bRtn = false;
-            byte[] SysID = new byte[512];
             byte[] OverCaryB0 = new byte[256];
             byte[] OverCaryB2 = new byte[256];
 

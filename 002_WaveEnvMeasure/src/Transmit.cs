@@ -185,7 +185,6 @@ namespace WaveEnvMeasure
 
         private short Trs_TransmitSetup(byte Ch_uc)
         {
-            byte[] ws_cp = new byte[4];
             short retval = 0;
             return retval;
         }
@@ -201,7 +200,6 @@ namespace WaveEnvMeasure
             int i = 0;
 
             int kekka = 1;
-            byte[] remote = new byte[4];
 
             try
             {
@@ -304,7 +302,6 @@ namespace WaveEnvMeasure
         private int CmdRecv3(int Len)
         {
             int kekka = 1;
-            byte[] ws_cp = new byte[4];
 
             try
             {
