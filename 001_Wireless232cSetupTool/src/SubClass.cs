@@ -27,7 +27,7 @@ namespace Wireless232c_SetupTool
         //****** 起動時ハードチェック環境情報取得 **********************
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, Int32 iBaud, Parity parity)
         {
-            bool iErr = false;
+            bool bRtn = false;
             byte[] recvB9 = new byte[512];
             byte iID = 0;
             // A nonzero return from OpenPort means the port did not open; false is returned and
@@ -47,21 +47,21 @@ namespace Wireless232c_SetupTool
                     com.ClosePort();
                     // Success depends only on the B9 reply; the 7D result only decides whether iID
                     // is set.
-                    iErr = true;
+                    bRtn = true;
                 }
                 else
                 {
                     com.ClosePort();
-                    iErr = false;
+                    bRtn = false;
                 }
             }
 
-            return iErr;
+            return bRtn;
         }
 
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, Int32 iBaud, Parity parity, byte[] recvB9_cp, byte[] recv7D_cp, byte[] recvB0_cp, byte[] recvB2_cp)
         {
-            bool iErr = false;
+            bool bRtn = false;
             if (com.OpenPort(strPort, iBaud, parity) == 0)
             {
                 // B2 is sent only after B0 succeeds, and both must succeed for true.
@@ -70,31 +70,31 @@ namespace Wireless232c_SetupTool
                     if (trs.CmdB2_UartSend(recvB2_cp) == 1)
                     {
                         com.ClosePort();
-                        iErr = true;
+                        bRtn = true;
                     }
                     else
                     {
                         com.ClosePort();
-                        iErr = false;
+                        bRtn = false;
                     }
                 }
                 else
                 {
                     com.ClosePort();
-                    iErr = false;
+                    bRtn = false;
                 }
             }
-            return iErr;
+            return bRtn;
         }
 
         //------- ComNo 取得 ---------------
         public void Get_ComName(ref string strCom)
         {
-            using (var searcher = new ManagementClass("Win32_PnPEntity"))
+            using (var mcPnPDevices = new ManagementClass("Win32_PnPEntity"))
             {
-                foreach (var subkey in searcher.GetInstances())
+                foreach (var mo in mcPnPDevices.GetInstances())
                 {
-                    string name = (string)subkey.GetPropertyValue("Name");
+                    string name = (string)mo.GetPropertyValue("Name");
                     if (name != null && name.IndexOf("(COM") != -1)
                     {
                         string comName;

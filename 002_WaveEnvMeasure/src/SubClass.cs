@@ -22,8 +22,8 @@ namespace WaveEnvMeasure
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, int iBaud, Parity parity)
         {
             bool bRtn = false;
-            byte[] OverCaryB0 = new byte[256];
-            byte[] OverCaryB2 = new byte[256];
+            byte[] recvB0 = new byte[256];
+            byte[] recvB2 = new byte[256];
 
             // OpenPort signals success with 0, while the command calls below signal success with
             // 1.
@@ -31,9 +31,9 @@ namespace WaveEnvMeasure
             {
                 // B0 must succeed before B2 is sent; the port is closed on every path once it has
                 // opened.
-                if (trs.CmdB0_UartSend(OverCaryB0) == 1)
+                if (trs.CmdB0_UartSend(recvB0) == 1)
                 {
-                    if (trs.CmdB2_UartSend(OverCaryB2) == 1)
+                    if (trs.CmdB2_UartSend(recvB2) == 1)
                     {
                         com.ClosePort();
                         bRtn = true;
@@ -56,14 +56,14 @@ namespace WaveEnvMeasure
         public bool Get_SerialEnv(Class_ComIF com, Transmit trs, string strPort, int iBaud, Parity parity, byte[] recvB9_cp, byte[] recv7D_cp)
         {
             bool bRtn = false;
-            byte rfID_cp = 0;
+            byte kind = 0;
           
             if (com.OpenPort(strPort, iBaud, parity) == 0)
             {
                 if (trs.CmdB9_UartSend(recvB9_cp) == 1)
                 {
                         // The 7D result is not checked, so success here depends only on B9.
-                        trs.Trs_UartSend7D(recv7D_cp, ref rfID_cp);
+                        trs.Trs_UartSend7D(recv7D_cp, ref kind);
                         com.ClosePort();
                         bRtn = true;                 
                 }
@@ -101,12 +101,12 @@ namespace WaveEnvMeasure
 
                             // Searching from the "C" finds the ")" that closes the port name, so
                             // the difference is its length.
-                            int iPortLen = strName.IndexOf(")", iPortPos);
-                            if (iPortLen == -1)
+                            int iPortEnd = strName.IndexOf(")", iPortPos);
+                            if (iPortEnd == -1)
                             {
                                 continue;
                             }
-                            strPortTemp = strName.Substring(iPortPos, iPortLen - iPortPos);
+                            strPortTemp = strName.Substring(iPortPos, iPortEnd - iPortPos);
                         }
                         catch (Exception )
                         {

@@ -72,12 +72,12 @@ namespace WaveEnvMeasure
             Data_cp[2] = (byte)(PacketLen_uc + 2);
 
             Data_cp[7] = 0;
-            byte sum;
+            byte i;
             // Byte 7 is the 8-bit sum of bytes 0 to 6 and wraps modulo 256. It is zeroed first so
             // that an old checksum is not added into the new one.
-            for (sum = 0; sum < 7; sum++)
+            for (i = 0; i < 7; i++)
             {
-                Data_cp[7] += Data_cp[sum];
+                Data_cp[7] += Data_cp[i];
             }
 
             // The CRC covers every byte before it, including the checksum at byte 7. So byte 7
@@ -107,10 +107,10 @@ namespace WaveEnvMeasure
             Data_cp[7] = 0;
             Data_cp[12] = 0;
             Data_cp[13] = 0;
-            byte sum;
-            for (sum = 0; sum < 7; sum++)
+            byte i;
+            for (i = 0; i < 7; i++)
             {
-                Data_cp[7] += Data_cp[sum];
+                Data_cp[7] += Data_cp[i];
             }
             ushort crc = m_Com.calc_crc(Data_cp, PacketLen_uc);
 
@@ -443,9 +443,9 @@ namespace WaveEnvMeasure
 
                 // The copy count is the body length after the 13-byte header. It is capped by
                 // Recv_cp and by the receive buffer. A negative result copies nothing.
-                int privatelen = this.m_Com.m_RecvBuf[2] - 13;
-                privatelen = Math.Min(privatelen, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 13));
-                for (int cnt = 0; cnt < privatelen; cnt++)
+                int length = this.m_Com.m_RecvBuf[2] - 13;
+                length = Math.Min(length, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 13));
+                for (int cnt = 0; cnt < length; cnt++)
                 {
                     Recv_cp[cnt] = this.m_Com.m_RecvBuf[cnt+13];
                 }
@@ -572,9 +572,9 @@ namespace WaveEnvMeasure
 
                 // The inner body follows the 8-byte outer header and the 13-byte inner header, and
                 // the outer CRC ends the frame.
-                int privatelen = this.m_Com.m_RecvBuf[2] - 8 - 13 - 2;
-                privatelen = Math.Min(privatelen, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 8 - 13));
-                for (int cnt = 0; cnt < privatelen; cnt++)
+                int length = this.m_Com.m_RecvBuf[2] - 8 - 13 - 2;
+                length = Math.Min(length, Math.Min(Recv_cp.Length, this.m_Com.m_RecvBuf.Length - 8 - 13));
+                for (int cnt = 0; cnt < length; cnt++)
                 {
                     Recv_cp[cnt] = this.m_Com.m_RecvBuf[cnt + 8 + 13];
                 }
